@@ -56,4 +56,13 @@ public static class GameScene
         Host.Wire(cell, "m_optionItemRoot", AddChild<Transform>(cellObject, "Options"));
         return cell;
     }
+
+    /// <summary>
+    /// The tutorial A/B test and the player handler, as the scene holds them.
+    /// </summary>
+    public static void BuildPlayerObjects()
+    {
+        new GameObject("FTUEAB").AddComponent<FTUEAB>();
+        new GameObject("PlayerHandler").AddComponent<SkiddyCarPlayerHandler>();
+    }
 }

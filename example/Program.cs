@@ -1,4 +1,7 @@
 using System;
+using System.Collections;
+using EvrarioRequests;
+using SkiddyCarRequest;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -12,6 +15,7 @@ public static class Program
     {
         GameScene.Restart(true);
         PickABTestCode();
+        CreatePlayerAndRequestLevels();
     }
 
     private static void PickABTestCode()
@@ -26,5 +30,32 @@ public static class Program
         {
             Console.WriteLine("  " + option.GetComponentsInChildren<Text>()[0].text + " " + option.GetComponent<Image>().color);
         }
+    }
+
+    private static void CreatePlayerAndRequestLevels()
+    {
+        GameScene.BuildPlayerObjects();
+        Host.RunFrame();
+        Console.WriteLine("Tutorial group: " + FTUEAB.Instance.GetCurrentGroupID());
+        foreach (DictionaryEntry test in PlayerServer.Players[PlayerPrefs.GetString(PlayerServer.PLAYER_ID_KEY)])
+        {
+            Console.WriteLine("Player created on the server with A/B test " + test.Key + " = " + test.Value);
+        }
+
+        BaseOptions options = new BaseOptions();
+        options.pageSize = 3;
+        options.requestGroupId = "levels";
+        options.cacheTimeOut = 60000;
+        LevelRequest.GetLevels(options, null, null,
+            error => Console.WriteLine("Levels request failed: " + error["error"]),
+            response =>
+            {
+                Console.WriteLine("Levels (" + response.objects.Count + " of " + response.totalCount + "):");
+                foreach (Hashtable level in response.objects)
+                {
+                    Console.WriteLine("  " + level["id"] + " " + level["name"] + ", " + level["sections"] + " sections");
+                }
+            });
+        Host.RunFrame();
     }
 }
