@@ -25,6 +25,17 @@ public static class GameScene
         m_prefabRoot.SetActive(false);
     }
 
+    /// <summary>
+    /// A scene object, kept inactive until the caller has wired it and activates it, as Unity
+    /// loads a scene.
+    /// </summary>
+    public static GameObject NewSceneObject(string name)
+    {
+        GameObject sceneObject = new GameObject(name);
+        sceneObject.SetActive(false);
+        return sceneObject;
+    }
+
     public static GameObject NewPrefab(string name)
     {
         GameObject prefab = new GameObject(name);
@@ -64,5 +75,41 @@ public static class GameScene
     {
         new GameObject("FTUEAB").AddComponent<FTUEAB>();
         new GameObject("PlayerHandler").AddComponent<SkiddyCarPlayerHandler>();
+    }
+
+    /// <summary>
+    /// The popup prefabs, at the Resources paths the game loads them from.
+    /// </summary>
+    public static void BuildPopupPrefabs()
+    {
+        GameObject noConnection = NewPrefab("PopUpNoConnection");
+        Host.Wire(noConnection.AddComponent<PopupNoConnection>(), "m_message", AddChild<Text>(noConnection, "Message"));
+        Host.AddResource("Prefabs/PopUps/PopUpNoConnection", noConnection);
+
+        GameObject prizeBox = NewPrefab("PrizeBoxCollectPopup");
+        Host.Wire(prizeBox.AddComponent<PrizeBoxCollectPopup>(), "m_coinsText", AddChild<Text>(prizeBox, "Coins"));
+        Host.AddResource("Prefabs/Popups/PrizeBoxCollectPopup", prizeBox);
+    }
+
+    public static DoubleCoinsForXMinsButton BuildDoubleCoinsButton(GameObject parent)
+    {
+        GameObject buttonObject = NewSceneObject("DoubleCoinsForXMinsButton");
+        buttonObject.transform.SetParent(parent.transform, false);
+        DoubleCoinsForXMinsButton button = buttonObject.AddComponent<DoubleCoinsForXMinsButton>();
+        Host.Wire(button, "m_buttonText", AddChild<Text>(buttonObject, "Text"));
+        return button;
+    }
+
+    /// <summary>
+    /// The VIP popup's car count text and the game's subscription manager.
+    /// </summary>
+    public static Text BuildVIPObjects()
+    {
+        new GameObject("SubscriptionManager").AddComponent<SkiddyCarSubscriptionManager>();
+        GameObject vipObject = NewSceneObject("VIPCarAmount");
+        Text text = AddChild<Text>(vipObject, "CarsDesc");
+        Host.Wire(vipObject.AddComponent<VIPCarAmount>(), "m_carsDesc", text);
+        vipObject.SetActive(true);
+        return text;
     }
 }

@@ -16,6 +16,7 @@ public static class Program
         GameScene.Restart(true);
         PickABTestCode();
         CreatePlayerAndRequestLevels();
+        WatchVideoForDoubleCoins();
     }
 
     private static void PickABTestCode()
@@ -57,5 +58,28 @@ public static class Program
                 }
             });
         Host.RunFrame();
+    }
+
+    private static void WatchVideoForDoubleCoins()
+    {
+        GameScene.BuildPopupPrefabs();
+        Text vipCars = GameScene.BuildVIPObjects();
+        GameObject menu = new GameObject("Menu");
+        DoubleCoinsForXMinsButton button = GameScene.BuildDoubleCoinsButton(menu);
+        button.gameObject.SetActive(true);
+        Host.RunFrame();
+        Console.WriteLine("VIP popup: " + vipCars.text);
+        Console.WriteLine("Double coins button: " + button.GetComponentsInChildren<Text>()[0].text);
+
+        button.OnDoublePressed();
+        Host.RunFrame();
+        Console.WriteLine("Video finished: double coins for " + DoubleCoinsForXMinsButton.GetTimeRemaining() / 60000 + " more minutes, button shown: " + button.gameObject.activeSelf);
+        Console.WriteLine("10 collected coins now award " + SkiddyCarProducts.GetCoinsToAward(10));
+
+        Application.internetReachability = NetworkReachability.NotReachable;
+        button.gameObject.SetActive(true);
+        button.OnDoublePressed();
+        Console.WriteLine("Tap with no connection shows: " + UnityEngine.Object.FindObjectOfType<PopupNoConnection>().GetComponentsInChildren<Text>()[0].text);
+        Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
     }
 }

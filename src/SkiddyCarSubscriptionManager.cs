@@ -1,6 +1,5 @@
 using Core.Ads;
 using Core.Analytics;
-using Core.Market;
 using Core.Utils;
 using Evrario.Market;
 using Evrario.Market.Subscriptions;
