@@ -1,3 +1,5 @@
+using Evrario.Market;
+using UI;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -89,6 +91,14 @@ public static class GameScene
         GameObject prizeBox = NewPrefab("PrizeBoxCollectPopup");
         Host.Wire(prizeBox.AddComponent<PrizeBoxCollectPopup>(), "m_coinsText", AddChild<Text>(prizeBox, "Coins"));
         Host.AddResource("Prefabs/Popups/PrizeBoxCollectPopup", prizeBox);
+
+        GameObject newCar = NewPrefab("PopUpNewCarUnlocked");
+        NewCarUnlockPopUp newCarPopup = newCar.AddComponent<NewCarUnlockPopUp>();
+        Host.Wire(newCarPopup, "m_carName", AddChild<Text>(newCar, "CarName"));
+        GameObject winAnotherLayout = AddChild<Transform>(newCar, "WinAnotherCarLayout").gameObject;
+        winAnotherLayout.SetActive(false);
+        Host.Wire(newCarPopup, "m_winAnotherCarLayout", winAnotherLayout);
+        Host.AddResource("Prefabs/Popups/PopUpNewCarUnlocked", newCar);
     }
 
     public static DoubleCoinsForXMinsButton BuildDoubleCoinsButton(GameObject parent)
@@ -111,5 +121,95 @@ public static class GameScene
         Host.Wire(vipObject.AddComponent<VIPCarAmount>(), "m_carsDesc", text);
         vipObject.SetActive(true);
         return text;
+    }
+
+    /// <summary>
+    /// The cars in the shop catalogue, each with its prefab, given to the theme manager.
+    /// </summary>
+    public static void BuildShop()
+    {
+        GameObject shop = NewSceneObject("InventoryItemThemeManager");
+        InventoryItemThemeManager themes = shop.AddComponent<InventoryItemThemeManager>();
+        System.Collections.Generic.List<InventoryItemAccessor> accessors = new System.Collections.Generic.List<InventoryItemAccessor>();
+        foreach (string clientID in new string[] { "car_starter", "car_red", "car_blue", "car_taxi", "car_gold", "car_diamond" })
+        {
+            CarScriptableAccessor accessor = ScriptableObject.CreateInstance<CarScriptableAccessor>();
+            accessor.clientID = clientID;
+            accessor.category = "car";
+            accessor.carGO = BuildCarPrefab(clientID);
+            accessors.Add(accessor);
+        }
+        Host.Wire(themes, "m_accessors", accessors);
+        shop.SetActive(true);
+    }
+
+    public static GameObject BuildCarPrefab(string name)
+    {
+        GameObject car = NewPrefab(name);
+        car.AddComponent<Rigidbody>();
+        return car;
+    }
+
+    /// <summary>
+    /// The speed, boost and offline-earnings upgrade buttons, their container and the first-time
+    /// pointer.
+    /// </summary>
+    public static UpgradeButtonsGroup BuildUpgradeButtons(GameObject parent)
+    {
+        GameObject groupObject = AddChild<Transform>(parent, "UpgradeButtons").gameObject;
+        UpgradeButtonsGroup group = groupObject.AddComponent<UpgradeButtonsGroup>();
+        GameObject container = AddChild<Transform>(groupObject, "Container").gameObject;
+        container.SetActive(false);
+        Host.Wire(group, "m_upgradeButtonsContainer", container.transform);
+        string[] buttons = { "Speed", "Boost", "OfflineEarnings" };
+        string[] animatorFields = { "m_animatorSpeed", "m_animatorBoost", "m_animatorEarnings" };
+        string[] textFields = { "m_speed", "m_boost", "m_offlineEarnings" };
+        for (int i = 0; i < buttons.Length; i++)
+        {
+            UIAnimator button = AddChild<UIAnimator>(container, buttons[i]);
+            Host.Wire(button, "m_animator", button.gameObject.AddComponent<Animator>());
+            Host.Wire(group, animatorFields[i], button);
+            Host.Wire(group, textFields[i] + "CostText", AddChild<Text>(button.gameObject, "Cost"));
+            Host.Wire(group, textFields[i] + "RewardValueText", AddChild<Text>(button.gameObject, "Value"));
+        }
+        UpgradeButtonFTUE pointer = AddChild<UpgradeButtonFTUE>(groupObject, "UpgradeButtonFTUE");
+        pointer.gameObject.SetActive(false);
+        Host.Wire(group, "m_upgradeButtonFTUE", pointer);
+        return group;
+    }
+
+    /// <summary>
+    /// The win-a-car button with its visuals and their two anchors.
+    /// </summary>
+    public static WinACarButton BuildWinACarButton(GameObject parent)
+    {
+        GameObject buttonObject = AddChild<Transform>(parent, "WinACarButton").gameObject;
+        buttonObject.AddComponent<Button>();
+        WinACarButton button = buttonObject.AddComponent<WinACarButton>();
+        Transform normal = AddChild<Transform>(buttonObject, "NormalPosition");
+        UIAnimator visuals = AddChild<UIAnimator>(normal.gameObject, "Visuals");
+        Host.Wire(visuals, "m_animator", visuals.gameObject.AddComponent<Animator>());
+        visuals.gameObject.SetActive(false);
+        Host.Wire(button, "m_costText", AddChild<Text>(visuals.gameObject, "Cost"));
+        Host.Wire(button, "m_anim", visuals);
+        Host.Wire(button, "m_visuals", visuals.gameObject);
+        Host.Wire(button, "m_normalPosition", normal);
+        Host.Wire(button, "m_alwaysOnPosition", AddChild<Transform>(buttonObject, "AlwaysOnPosition"));
+        return button;
+    }
+
+    /// <summary>
+    /// The name of the state an Animator plays, among the game's UI states.
+    /// </summary>
+    public static string StateOf(Animator animator)
+    {
+        foreach (string state in new string[] { "Active", "Locked", "AdActive", "Pressed", "AdPressed", "InWinCar", "OutWinCar" })
+        {
+            if (animator.GetCurrentAnimatorStateInfo(0).IsName(state))
+            {
+                return state;
+            }
+        }
+        return "none";
     }
 }

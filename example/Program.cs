@@ -1,5 +1,7 @@
 using System;
 using System.Collections;
+using Core.Utils;
+using Evrario.Market;
 using EvrarioRequests;
 using SkiddyCarRequest;
 using UnityEngine;
@@ -17,6 +19,7 @@ public static class Program
         PickABTestCode();
         CreatePlayerAndRequestLevels();
         WatchVideoForDoubleCoins();
+        UpgradeAndWinACar();
     }
 
     private static void PickABTestCode()
@@ -81,5 +84,37 @@ public static class Program
         button.OnDoublePressed();
         Console.WriteLine("Tap with no connection shows: " + UnityEngine.Object.FindObjectOfType<PopupNoConnection>().GetComponentsInChildren<Text>()[0].text);
         Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
+    }
+
+    private static void UpgradeAndWinACar()
+    {
+        GameScene.BuildShop();
+        GameObject menu = GameScene.NewSceneObject("UpgradeMenu");
+        UpgradeButtonsGroup upgrades = GameScene.BuildUpgradeButtons(menu);
+        WinACarButton winACar = GameScene.BuildWinACarButton(menu);
+        MonoSingleton<MutationHistoryManager>.Instance.DoBankTransaction("coin", 300 - BankManager.Instance.GetCurrencyBalance("coin"), "EXAMPLE_STARTING_COINS");
+        menu.SetActive(true);
+        upgrades.TryShow();
+        Host.RunFrame();
+        PrintUpgradeButtons(upgrades);
+
+        upgrades.OnSpeedPressed();
+        Host.RunFrames(2);
+        Console.WriteLine("After tapping speed:");
+        PrintUpgradeButtons(upgrades);
+
+        Console.WriteLine("Win a car shown: " + winACar.GetComponentsInChildren<Text>()[0].gameObject.activeInHierarchy + ", cost " + winACar.GetComponentsInChildren<Text>()[0].text);
+        winACar.OnWinACarPressed();
+        UnityEngine.Object.FindObjectOfType<NewCarUnlockPopUp>().OnClosePressed();
+        Console.WriteLine("Won and equipped " + MonoSingleton<SkiddyCarThemeUtils>.Instance.GetCurrentlyEquippedCar().clientID + ", balance " + BankManager.Instance.GetCurrencyBalance("coin"));
+    }
+
+    private static void PrintUpgradeButtons(UpgradeButtonsGroup upgrades)
+    {
+        foreach (UI.UIAnimator button in upgrades.GetComponentsInChildren<UI.UIAnimator>())
+        {
+            Text[] texts = button.GetComponentsInChildren<Text>();
+            Console.WriteLine("  " + button.name + ": cost " + texts[0].text + ", value " + texts[1].text + ", " + GameScene.StateOf(button.GetComponent<Animator>()));
+        }
     }
 }

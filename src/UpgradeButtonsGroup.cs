@@ -10,7 +10,6 @@ using Core.Events;
 using Core.Audio;
 using Core.Ads;
 using Core.Localisation;
-using Core.Connection;
 
 using Evrario.Market;
 
