@@ -147,6 +147,7 @@ public static class GameScene
     {
         GameObject car = NewPrefab(name);
         car.AddComponent<Rigidbody>();
+        car.AddComponent<Car>();
         return car;
     }
 
@@ -211,5 +212,94 @@ public static class GameScene
             }
         }
         return "none";
+    }
+
+    public const float TRACK_WIDTH = 6f;
+    public const float SECTION_LENGTH = 30f;
+
+    /// <summary>
+    /// A zig-zag track: sections alternately along +z and +x, each starting across the end of the
+    /// one before, so that a corner is the start of the section after it. Each has a powerup group with two boost slots, two slow-down slots and an
+    /// invisible slow-down slot; the first has three coins.
+    /// </summary>
+    public static TrackSection BuildTrack(int sectionCount)
+    {
+        GameObject boost = NewPrefab("TurboBoost");
+        boost.AddComponent<TurboBoost>();
+        GameObject slowDown = NewPrefab("SlowDown");
+        slowDown.AddComponent<SlowDown>();
+        slowDown.AddComponent<BoxCollider>().size = new Vector3(2f, 1f, 2f);
+        GameObject invisibleSlowDown = NewPrefab("InvisibleSlowDown");
+        invisibleSlowDown.AddComponent<SlowDown>();
+        invisibleSlowDown.AddComponent<BoxCollider>().size = new Vector3(1f, 1f, 2f);
+
+        GameObject track = NewSceneObject("Track");
+        TrackSection next = null;
+        Vector3[] starts = new Vector3[sectionCount];
+        for (int i = 1; i < sectionCount; i++)
+        {
+            Vector3 previous = starts[i - 1];
+            starts[i] = i % 2 == 1
+                ? new Vector3(previous.x - TRACK_WIDTH / 2f, 0f, previous.z + SECTION_LENGTH + TRACK_WIDTH / 2f)
+                : new Vector3(previous.x + SECTION_LENGTH + TRACK_WIDTH / 2f, 0f, previous.z - TRACK_WIDTH / 2f);
+        }
+        for (int i = sectionCount - 1; i >= 0; i--)
+        {
+            TrackSection section = AddChild<TrackSection>(track, "Section " + i);
+            section.transform.position = starts[i];
+            section.transform.localRotation = Quaternion.Euler(0f, i % 2 == 1 ? 90f : 0f, 0f);
+            PowerupGroup group = AddChild<PowerupGroup>(section.gameObject, "PowerupGroup");
+            group.m_powerUps = new System.Collections.Generic.List<GameObject> { Slot(group, -1.5f, 12f), Slot(group, 1.5f, 18f) };
+            group.m_avoidables = new System.Collections.Generic.List<GameObject> { Slot(group, 1.5f, 12f), Slot(group, -1.5f, 18f) };
+            group.m_invisibleAvoidables = new System.Collections.Generic.List<GameObject> { Slot(group, 0f, 22f) };
+            Host.Wire(section, "m_horizontal", i % 2 == 1);
+            Host.Wire(section, "m_length", SECTION_LENGTH);
+            Host.Wire(section, "m_width", TRACK_WIDTH);
+            Host.Wire(section, "m_nextTrackSection", next);
+            Host.Wire(section, "m_powerupGroup", group);
+            Host.Wire(section, "m_turboBoostPrefab", boost);
+            Host.Wire(section, "m_slowDownPrefab", slowDown);
+            Host.Wire(section, "m_invisibleSlowDownPrefab", invisibleSlowDown);
+            next = section;
+        }
+        for (int i = 0; i < 3; i++)
+        {
+            AddChild<CoinCollectable>(next.gameObject, "Coin").transform.localPosition = new Vector3(-TRACK_WIDTH / 4f, 0f, 10f + 5f * i);
+        }
+        track.SetActive(true);
+        return next;
+    }
+
+    private static GameObject Slot(PowerupGroup group, float across, float along)
+    {
+        Transform slot = AddChild<Transform>(group.gameObject, "Slot");
+        slot.localPosition = new Vector3(across, 0f, along);
+        return slot.gameObject;
+    }
+
+    /// <summary>
+    /// The race: the track, the camera at its start line, the race order, and the GameController
+    /// with the AI car and arrow prefabs and the level number text.
+    /// </summary>
+    public static void BuildRace(int sectionCount)
+    {
+        TrackSection firstSection = BuildTrack(sectionCount);
+        GameObject cameraObject = NewSceneObject("Camera");
+        Host.Wire(cameraObject.AddComponent<CameraController>(), "m_startLine", firstSection.transform);
+        cameraObject.SetActive(true);
+        new GameObject("PositionManager").AddComponent<PositionManager>();
+
+        GameObject arrow = NewPrefab("CarArrow");
+        CarArrow carArrow = arrow.AddComponent<CarArrow>();
+        Host.Wire(carArrow, "m_animator", arrow.AddComponent<Animator>());
+        Host.Wire(carArrow, "m_youTag", AddChild<Transform>(arrow, "YouTag").gameObject);
+
+        GameObject controllerObject = NewSceneObject("GameController");
+        GameController controller = controllerObject.AddComponent<GameController>();
+        Host.Wire(controller, "m_firstTrackSection", firstSection);
+        Host.Wire(controller, "m_aiCarPrefab", BuildCarPrefab("AICar"));
+        Host.Wire(controller, "m_carArrowPrefab", arrow);
+        Host.Wire(controller, "m_levelNumberText", AddChild<Text>(controllerObject, "LevelNumber"));
+        controllerObject.SetActive(true);
     }
 }

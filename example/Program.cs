@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Collections.Generic;
 using Core.Utils;
 using Evrario.Market;
 using EvrarioRequests;
@@ -20,6 +21,7 @@ public static class Program
         CreatePlayerAndRequestLevels();
         WatchVideoForDoubleCoins();
         UpgradeAndWinACar();
+        Race();
     }
 
     private static void PickABTestCode()
@@ -116,5 +118,52 @@ public static class Program
             Text[] texts = button.GetComponentsInChildren<Text>();
             Console.WriteLine("  " + button.name + ": cost " + texts[0].text + ", value " + texts[1].text + ", " + GameScene.StateOf(button.GetComponent<Animator>()));
         }
+    }
+
+    private static void Race()
+    {
+        GameScene.BuildRace(8);
+        Host.RunFrame();
+        GameController race = GameController.Instance;
+        race.ClearCars();
+        race.CreatePlayerCar();
+        race.AddAICarsSequence(true);
+        race.ShowLevelNumberSequence();
+        race.Reset(false);
+        race.AddArrowToCar(race.GetPlayerCar());
+        Console.WriteLine("Race: " + race.GetComponentsInChildren<Text>()[0].text + ", the player in " + race.GetPlayerCar().name + " and 3 AI cars");
+        DriveUntilThePlayerFallsOff(race);
+    }
+
+    private static void DriveUntilThePlayerFallsOff(GameController race)
+    {
+        Dictionary<Car, string> names = new Dictionary<Car, string>();
+        Dictionary<Car, TrackSection> sections = new Dictionary<Car, TrackSection>();
+        foreach (CarRank rank in race.GetAllCarPositionsInRace())
+        {
+            names[rank.car] = rank.car == race.GetPlayerCar() ? "player" : "AI " + names.Count;
+        }
+        bool fellOff = false;
+        Action onFellOff = () => fellOff = true;
+        GameEvents.PlayerFellOff += onFellOff;
+        for (int frame = 1; frame <= 2000 && !fellOff; frame++)
+        {
+            Host.RunFrame();
+            foreach (Car car in names.Keys)
+            {
+                TrackSection section = car.GetCurrentTrackSection();
+                if (car != race.GetPlayerCar() && section != null && (!sections.ContainsKey(car) || sections[car] != section))
+                {
+                    sections[car] = section;
+                    Console.WriteLine("  frame " + frame + ": " + names[car] + " drives into " + section.name);
+                }
+            }
+            if ((frame % 50 == 0 && PositionManager.Instance.GetPositions().Count > 0) || fellOff)
+            {
+                Console.WriteLine("  frame " + frame + ": order " + string.Join(", ", PositionManager.Instance.GetPositions().ConvertAll(rank => rank.position + ". " + names[rank.car])) + (fellOff ? "; the player's car left the track" : ""));
+            }
+        }
+        GameEvents.PlayerFellOff -= onFellOff;
+        Console.WriteLine("Coins the player collected: " + MonoSingleton<ScoreManager>.Instance.GetCoinsCollectedInRace());
     }
 }

@@ -1,7 +1,5 @@
 using Core.Utils;
-using GameController;
 using System.Collections.Generic;
-using UnityEngine.SceneManagement;
 
 /// <summary>
 /// Keeps the cars' race order for other scripts, refreshing it every few frames once driving starts
@@ -42,7 +40,7 @@ public class PositionManager : MonoSingleton<PositionManager>
 
     void UpdateOrder()
     {
-        m_orderedList = GameController.GameController.Instance.GetAllCarPositionsInRace();
+        m_orderedList = GameController.Instance.GetAllCarPositionsInRace();
     }
 
     protected override void Update()

@@ -80,14 +80,14 @@ public class PowerupGroup : MonoBehaviour
     /// Deletes any existing powerups from the scene.
     /// </summary>
     private void ClearAnyExistingPowerUps() {
-        TurboBoost[] boosts = GetComponentsInChildren<TurboBoost>();
+        TurboBoost[] boosts = GetComponentsInChildren<TurboBoost>(true);
         foreach (TurboBoost boost in boosts) {
             // Detaching first keeps the object out of this group's hierarchy until Destroy
             // completes at the end of the frame.
             boost.transform.parent = null;  // break relationship with parent
             Destroy(boost.gameObject);
         }
-        SlowDown[] slowDowns = GetComponentsInChildren<SlowDown>();
+        SlowDown[] slowDowns = GetComponentsInChildren<SlowDown>(true);
         foreach (SlowDown slowDown in slowDowns) {
             slowDown.transform.parent = null;  // break relationship with parent
             Destroy(slowDown.gameObject);

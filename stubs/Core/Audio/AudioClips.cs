@@ -7,4 +7,5 @@ public static class AudioClips
 {
     public const string BUTTON_POSITIVE = "button_positive";
     public const string UPGRADE = "upgrade";
+    public const string PRE_ENGINE = "pre_engine";
 }
