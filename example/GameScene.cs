@@ -278,11 +278,20 @@ public static class GameScene
     }
 
     /// <summary>
-    /// The race: the track, the camera at its start line, the race order, and the GameController
-    /// with the AI car and arrow prefabs and the level number text.
+    /// The whole game: popups, shop, screens, the menu arena, the track, the camera at its start
+    /// line, the race order, and the GameController with the AI car and arrow prefabs and the level
+    /// number text. The GameController opens the start screen on its first frame.
     /// </summary>
-    public static void BuildRace(int sectionCount)
+    public static void BuildGame(int sectionCount)
     {
+        BuildPopupPrefabs();
+        BuildShop();
+        BuildScreens();
+        GameObject arena = NewSceneObject("Arena");
+        arena.transform.position = new Vector3(-20f, 0f, 0f);
+        Host.Wire(arena.AddComponent<Arena>(), "m_carStand", AddChild<Transform>(arena, "CarStand"));
+        arena.SetActive(true);
+
         TrackSection firstSection = BuildTrack(sectionCount);
         GameObject cameraObject = NewSceneObject("Camera");
         Host.Wire(cameraObject.AddComponent<CameraController>(), "m_startLine", firstSection.transform);
@@ -301,5 +310,33 @@ public static class GameScene
         Host.Wire(controller, "m_carArrowPrefab", arrow);
         Host.Wire(controller, "m_levelNumberText", AddChild<Text>(controllerObject, "LevelNumber"));
         controllerObject.SetActive(true);
+    }
+
+    /// <summary>
+    /// The start, game and game over screen prefabs.
+    /// </summary>
+    private static void BuildScreens()
+    {
+        GameObject start = NewPrefab("StartScreen");
+        StartScreen startScreen = start.AddComponent<StartScreen>();
+        Host.Wire(startScreen, "m_upgradeButtons", BuildUpgradeButtons(start));
+        BuildWinACarButton(start);
+        Host.AddResource("Prefabs/Screens/StartScreen", start);
+
+        GameObject game = NewPrefab("GameScreen");
+        game.AddComponent<UI.Screen>();
+        Host.AddResource("Prefabs/Screens/GameScreen", game);
+
+        GameObject over = NewPrefab("GameOverScreen");
+        GameOverScreen gameOver = over.AddComponent<GameOverScreen>();
+        Host.Wire(gameOver, "m_coinsEarnedValueText", AddChild<Text>(over, "CoinsEarned"));
+        Host.Wire(gameOver, "m_collectButtonText", AddChild<Text>(over, "CollectButton"));
+        Host.Wire(gameOver, "m_doubleCoinsObject", AddChild<Transform>(over, "DoubleButton").gameObject);
+        GameObject freeTrial = AddChild<Transform>(over, "FreeTrial").gameObject;
+        freeTrial.SetActive(false);
+        Host.Wire(gameOver, "m_freeTrialParent", freeTrial);
+        Host.Wire(gameOver, "m_3dModelParent", AddChild<Transform>(freeTrial, "Model"));
+        Host.Wire(gameOver, "m_doubleCoinsButton", BuildDoubleCoinsButton(over));
+        Host.AddResource("Prefabs/Screens/GameOverScreen", over);
     }
 }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using Core.Ads;
 using Core.Utils;
 using Evrario.Market;
 using EvrarioRequests;
@@ -20,8 +21,7 @@ public static class Program
         PickABTestCode();
         CreatePlayerAndRequestLevels();
         WatchVideoForDoubleCoins();
-        UpgradeAndWinACar();
-        Race();
+        PlayTheGame();
     }
 
     private static void PickABTestCode()
@@ -88,27 +88,52 @@ public static class Program
         Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
     }
 
-    private static void UpgradeAndWinACar()
+    /// <summary>
+    /// The game as a player plays it: the start screen's upgrades and win-a-car, a race, the crash,
+    /// the game over screen, Collect back to the start screen after an interstitial, and a second
+    /// race whose Continue goes straight on to the next race.
+    /// </summary>
+    private static void PlayTheGame()
     {
-        GameScene.BuildShop();
-        GameObject menu = GameScene.NewSceneObject("UpgradeMenu");
-        UpgradeButtonsGroup upgrades = GameScene.BuildUpgradeButtons(menu);
-        WinACarButton winACar = GameScene.BuildWinACarButton(menu);
-        MonoSingleton<MutationHistoryManager>.Instance.DoBankTransaction("coin", 300 - BankManager.Instance.GetCurrencyBalance("coin"), "EXAMPLE_STARTING_COINS");
-        menu.SetActive(true);
-        upgrades.TryShow();
-        Host.RunFrame();
+        GameScene.Restart(false);
+        GameScene.BuildGame(8);
+        MonoSingleton<MutationHistoryManager>.Instance.DoBankTransaction("coin", 300, "EXAMPLE_STARTING_COINS");
+        Host.RunFrames(2);
+        StartScreen start = UnityEngine.Object.FindObjectOfType<StartScreen>();
+        Console.WriteLine("Start screen, equipped " + MonoSingleton<SkiddyCarThemeUtils>.Instance.GetCurrentlyEquippedCar().clientID + ", upgrades:");
+        UpgradeButtonsGroup upgrades = start.GetComponentsInChildren<UpgradeButtonsGroup>()[0];
         PrintUpgradeButtons(upgrades);
-
         upgrades.OnSpeedPressed();
         Host.RunFrames(2);
         Console.WriteLine("After tapping speed:");
         PrintUpgradeButtons(upgrades);
 
-        Console.WriteLine("Win a car shown: " + winACar.GetComponentsInChildren<Text>()[0].gameObject.activeInHierarchy + ", cost " + winACar.GetComponentsInChildren<Text>()[0].text);
+        WinACarButton winACar = start.GetComponentsInChildren<WinACarButton>()[0];
+        Console.WriteLine("Win a car for " + winACar.GetComponentsInChildren<Text>()[0].text);
         winACar.OnWinACarPressed();
         UnityEngine.Object.FindObjectOfType<NewCarUnlockPopUp>().OnClosePressed();
         Console.WriteLine("Won and equipped " + MonoSingleton<SkiddyCarThemeUtils>.Instance.GetCurrentlyEquippedCar().clientID + ", balance " + BankManager.Instance.GetCurrencyBalance("coin"));
+
+        start.OnPlayPressed();
+        GameOverScreen gameOver = DriveUntilGameOver();
+        gameOver.OnCollectPressed();
+        Console.WriteLine("Collected: balance " + BankManager.Instance.GetCurrencyBalance("coin") + ", back on the start screen: " + (UnityEngine.Object.FindObjectOfType<StartScreen>() != null));
+
+        Console.WriteLine("No interstitial loaded from now on; Play again");
+        AdsManager.Instance.interstitialLoaded = false;
+        Host.RunFrame();
+        UnityEngine.Object.FindObjectOfType<StartScreen>().OnPlayPressed();
+        gameOver = DriveUntilGameOver();
+        if (OfferOf(gameOver) == "a free car trial")
+        {
+            gameOver.FreeTrialPressed();
+            Host.RunFrame();
+            Console.WriteLine("Watched the free trial video");
+        }
+        gameOver.OnCollectPressed();
+        Console.WriteLine("Next race started in " + GameController.Instance.GetPlayerCar().name + ": " + (UnityEngine.Object.FindObjectOfType<GameOverScreen>() == null && GameController.Instance.GetPlayerCar().IsWaitingToStart()));
+        Host.RunFrames(60);
+        Console.WriteLine("Next race under way: " + !GameController.Instance.GetPlayerCar().IsWaitingToStart());
     }
 
     private static void PrintUpgradeButtons(UpgradeButtonsGroup upgrades)
@@ -120,35 +145,25 @@ public static class Program
         }
     }
 
-    private static void Race()
+    /// <summary>
+    /// Runs frames of the race, printing the order now and then and the sections the AI cars drive
+    /// into, until the player's car leaves the track and the game over screen opens.
+    /// </summary>
+    private static GameOverScreen DriveUntilGameOver()
     {
-        GameScene.BuildRace(8);
-        Host.RunFrame();
         GameController race = GameController.Instance;
-        race.ClearCars();
-        race.CreatePlayerCar();
-        race.AddAICarsSequence(true);
-        race.ShowLevelNumberSequence();
-        race.Reset(false);
-        race.AddArrowToCar(race.GetPlayerCar());
-        Console.WriteLine("Race: " + race.GetComponentsInChildren<Text>()[0].text + ", the player in " + race.GetPlayerCar().name + " and 3 AI cars");
-        DriveUntilThePlayerFallsOff(race);
-    }
-
-    private static void DriveUntilThePlayerFallsOff(GameController race)
-    {
+        Console.WriteLine("Race: " + race.GetComponentsInChildren<Text>(true)[0].text + ", the player in " + race.GetPlayerCar().name + " and 3 AI cars");
         Dictionary<Car, string> names = new Dictionary<Car, string>();
         Dictionary<Car, TrackSection> sections = new Dictionary<Car, TrackSection>();
         foreach (CarRank rank in race.GetAllCarPositionsInRace())
         {
             names[rank.car] = rank.car == race.GetPlayerCar() ? "player" : "AI " + names.Count;
         }
-        bool fellOff = false;
-        Action onFellOff = () => fellOff = true;
-        GameEvents.PlayerFellOff += onFellOff;
-        for (int frame = 1; frame <= 2000 && !fellOff; frame++)
+        GameOverScreen gameOver = null;
+        for (int frame = 1; frame <= 2000 && gameOver == null; frame++)
         {
             Host.RunFrame();
+            gameOver = UnityEngine.Object.FindObjectOfType<GameOverScreen>();
             foreach (Car car in names.Keys)
             {
                 TrackSection section = car.GetCurrentTrackSection();
@@ -158,12 +173,22 @@ public static class Program
                     Console.WriteLine("  frame " + frame + ": " + names[car] + " drives into " + section.name);
                 }
             }
-            if ((frame % 50 == 0 && PositionManager.Instance.GetPositions().Count > 0) || fellOff)
+            if ((frame % 50 == 0 && !race.GetPlayerCar().IsWaitingToStart()) || gameOver != null)
             {
-                Console.WriteLine("  frame " + frame + ": order " + string.Join(", ", PositionManager.Instance.GetPositions().ConvertAll(rank => rank.position + ". " + names[rank.car])) + (fellOff ? "; the player's car left the track" : ""));
+                Console.WriteLine("  frame " + frame + ": order " + string.Join(", ", PositionManager.Instance.GetPositions().ConvertAll(rank => rank.position + ". " + names[rank.car])) + (gameOver != null ? "; the player's car left the track" : ""));
             }
         }
-        GameEvents.PlayerFellOff -= onFellOff;
-        Console.WriteLine("Coins the player collected: " + MonoSingleton<ScoreManager>.Instance.GetCoinsCollectedInRace());
+        Text[] texts = gameOver.GetComponentsInChildren<Text>();
+        Console.WriteLine("Game over: " + texts[0].text + " coins, " + texts[1].text + ", offer drawn: " + OfferOf(gameOver));
+        return gameOver;
+    }
+
+    private static string OfferOf(GameOverScreen gameOver)
+    {
+        if (gameOver.GetComponentsInChildren<DoubleCoinsForXMinsButton>().Length > 0)
+        {
+            return "double coins for 30 mins";
+        }
+        return Array.Exists(gameOver.GetComponentsInChildren<Transform>(), shown => shown.name == "FreeTrial") ? "a free car trial" : "nothing";
     }
 }

@@ -7,7 +7,7 @@ using UnityEngine.UI;
 /// <summary>
 /// Runs the race: puts the player's car and the AI cars on the start line, shows the level number
 /// and starts the cars after a short countdown, ranks them, and ends the race when the player's car
-/// leaves the track.
+/// leaves the track: a trial car is handed back and the game over screen opens.
 /// </summary>
 public class GameController : MonoSingleton<GameController>
 {
@@ -170,6 +170,15 @@ public class GameController : MonoSingleton<GameController>
         });
     }
 
+    /// <summary>
+    /// The game opens on the start screen with the equipped car in the menu arena.
+    /// </summary>
+    private void Start()
+    {
+        SkiddyCarScreenManager.ReplaceAllScreens(SkiddyCarScreenManager.Screen.START_SCREEN);
+        MonoSingleton<Arena>.Instance.SetUpForMenu();
+    }
+
     protected override void Update()
     {
         base.Update();
@@ -186,6 +195,8 @@ public class GameController : MonoSingleton<GameController>
         {
             m_racing = false;
             GameEvents.SendPlayerFellOff();
+            MonoSingleton<SkiddyCarThemeUtils>.Instance.EndTryTrialCar();
+            SkiddyCarScreenManager.ReplaceAllScreens(SkiddyCarScreenManager.Screen.GAME_OVER_SCREEN);
         }
     }
 }

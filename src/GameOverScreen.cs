@@ -248,8 +248,8 @@ public class GameOverScreen : UI.Screen
             string[] cvars = product.GetInventoryItemCodes();
             foreach (string cvar in cvars)
             {
-                InventoryItem item = MonoSingleton<InventoryItemManager>.Instance.GetInventoryItem(cvar);
-                InventoryItemAccessor iii = MonoSingleton<InventoryItemThemeManager>.Instance.GetItemInformation(item.clientID);
+                InventoryItem inventoryItem = MonoSingleton<InventoryItemManager>.Instance.GetInventoryItem(cvar);
+                InventoryItemAccessor iii = MonoSingleton<InventoryItemThemeManager>.Instance.GetItemInformation(inventoryItem.clientID);
                 // A car can belong to several products, and nothing removes repeats, so it may be
                 // added to lockedItems more than once and become more likely to be picked.
                 if (iii && iii.category == "car" && !MonoSingleton<SkiddyCarThemeUtils>.Instance.IsItemUnlocked(iii))

@@ -11,8 +11,7 @@ public class RaceTests
     private static GameController NewRace(int sections)
     {
         GameScene.Restart(true);
-        GameScene.BuildShop();
-        GameScene.BuildRace(sections);
+        GameScene.BuildGame(sections);
         Host.RunFrame();
         GameController race = GameController.Instance;
         race.ClearCars();
@@ -164,7 +163,7 @@ public class RaceTests
         Host.RunFrame();
         Assert.Equal(Quaternion.Euler(0f, 45f, 0f) * Vector3.forward, billboard.rotation * Vector3.forward);
 
-        GameScene.BuildRace(1);
+        GameScene.BuildGame(1);
         CameraController.Instance.SetUpForStartLine();
         billboard.position = new Vector3(0f, 0f, 20f);
         Host.RunFrame();

@@ -4,7 +4,7 @@ using EvrarioObjects;
 namespace SkiddyCarServerObject
 {
 	/// <summary>
-	/// All of the game's settings, one nested settings object per part.
+	/// All of the game's settings, one nested settings object per part, and the active quests.
 	/// </summary>
 	[Serializable]
 	public class SkiddyCarGameSettings : GameSettings
@@ -14,6 +14,7 @@ namespace SkiddyCarServerObject
 		public UpgradeSystemSettings upgradeSystemSettings;
 		public WinACarGameSettings winACarGameSettings;
 		public SkiddyCarSubscriptionSettings skiddyCarSubscriptionSettings;
+		public QuestSettings[] quests;
 
 		protected override void AddMappings()
 		{
@@ -24,6 +25,7 @@ namespace SkiddyCarServerObject
 			AddMapping("upgradeSystemSettings", () => upgradeSystemSettings, false);
 			AddMapping("winACarGameSettings", () => winACarGameSettings, false);
 			AddMapping("skiddyCarSubscriptionSettings", () => skiddyCarSubscriptionSettings, false);
+			AddMapping("quests", () => quests, false);
 		}
 	}
 }
