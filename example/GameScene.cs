@@ -204,7 +204,7 @@ public static class GameScene
     /// </summary>
     public static string StateOf(Animator animator)
     {
-        foreach (string state in new string[] { "Active", "Locked", "AdActive", "Pressed", "AdPressed", "InWinCar", "OutWinCar" })
+        foreach (string state in new string[] { "Active", "Locked", "AdActive", "Pressed", "AdPressed" })
         {
             if (animator.GetCurrentAnimatorStateInfo(0).IsName(state))
             {
