@@ -6,7 +6,7 @@ using UnityEngine;
 /// A racing car. Once the race has started and until it is finished, its speed along its target
 /// direction rises by its acceleration up to its top speed, and its speed across that direction
 /// falls by its braking: the skid the AI plans its turns for. It follows the track section by
-/// section and collects the coins it reaches.
+/// section and collects the coins it reaches, which stay hidden until the track is laid again.
 /// </summary>
 public class Car : MonoBehaviour
 {
@@ -142,7 +142,7 @@ public class Car : MonoBehaviour
                 {
                     MonoSingleton<ScoreManager>.Instance.AddCoin();
                 }
-                Destroy(coin.gameObject);
+                coin.gameObject.SetActive(false);
             }
         }
     }

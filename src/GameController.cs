@@ -98,10 +98,15 @@ public class GameController : MonoSingleton<GameController>
     }
 
     /// <summary>
-    /// Every car back on the start line and waiting, each AI reset; startDriving starts them at once.
+    /// The track laid afresh, every car back on the start line and waiting, each AI reset;
+    /// startDriving starts them at once.
     /// </summary>
     public void Reset(bool startDriving)
     {
+        for (TrackSection section = m_firstTrackSection; section != null; section = section.NextTrackSection)
+        {
+            section.Lay();
+        }
         for (int i = 0; i < m_cars.Count; i++)
         {
             PlaceOnStartLine(m_cars[i], i);

@@ -99,7 +99,7 @@ public class GameOverScreen : UI.Screen
             {
                 m_freeTrialShown = TryShowFreeTrial();
             }
-            else if (randomChoice > 0)
+            else if (totalWeight > 0)
             {
                 // This is always true here, because m_freeTrialShown was set false above and only
                 // the other branch assigns it.

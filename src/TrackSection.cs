@@ -5,7 +5,7 @@ using UnityEngine;
 /// One straight piece of the zig-zag track. Its position is the middle of its start edge; a
 /// vertical section runs along +z and a horizontal one along +x, and the next section starts across
 /// its end, so the corner is the start of the next section. On Start its powerup group is given the
-/// prefabs and populated.
+/// prefabs and populated; each race lays it afresh.
 /// </summary>
 public class TrackSection : MonoBehaviour
 {
@@ -33,6 +33,22 @@ public class TrackSection : MonoBehaviour
         if (m_powerupGroup != null)
         {
             m_powerupGroup.Init(m_slowDownPrefab, m_invisibleSlowDownPrefab, m_turboBoostPrefab);
+            m_powerupGroup.Populate();
+        }
+    }
+
+    /// <summary>
+    /// Lays the section afresh for a new race: the coins collected before are back and the
+    /// powerups are drawn again.
+    /// </summary>
+    public void Lay()
+    {
+        foreach (CoinCollectable coin in GetComponentsInChildren<CoinCollectable>(true))
+        {
+            coin.gameObject.SetActive(true);
+        }
+        if (m_powerupGroup != null)
+        {
             m_powerupGroup.Populate();
         }
     }

@@ -79,7 +79,7 @@ public class GameLoopTests
         Assert.Null(UnityEngine.Object.FindObjectOfType<GameOverScreen>());
         Assert.True(GameController.Instance.GetPlayerCar().IsWaitingToStart());
         Assert.Equal(2, SaveDataManager.GetInt(BucketProgress.GAMES_PLAYED, 0));
-        Assert.NotNull(RaceUntilGameOver());
+        Assert.Equal("3", RaceUntilGameOver().GetComponentsInChildren<Text>()[0].text);
     }
 
     [Fact]
@@ -146,6 +146,17 @@ public class GameLoopTests
         Assert.True(DoubleCoinsForXMinsButton.DoesHaveDoubleCoins());
         Assert.Contains("double_coin_for_time_offered pressed=1, coins_offered=0", log);
         Assert.DoesNotContain("rent_a_car_offered", log);
+    }
+
+    [Fact]
+    public void WithATrialWeightOfZeroTheTimedBoostIsOfferedEveryTime()
+    {
+        GameOverScreen gameOver = OpenGameOver(3, 0, 1);
+        for (int i = 0; i < 20; i++)
+        {
+            Assert.Single(gameOver.GetComponentsInChildren<DoubleCoinsForXMinsButton>());
+            gameOver = (GameOverScreen)SkiddyCarScreenManager.ReplaceAllScreens(SkiddyCarScreenManager.Screen.GAME_OVER_SCREEN);
+        }
     }
 
     [Fact]
