@@ -190,7 +190,6 @@ public static class GameScene
         Transform normal = AddChild<Transform>(buttonObject, "NormalPosition");
         UIAnimator visuals = AddChild<UIAnimator>(normal.gameObject, "Visuals");
         Host.Wire(visuals, "m_animator", visuals.gameObject.AddComponent<Animator>());
-        visuals.gameObject.SetActive(false);
         Host.Wire(button, "m_costText", AddChild<Text>(visuals.gameObject, "Cost"));
         Host.Wire(button, "m_anim", visuals);
         Host.Wire(button, "m_visuals", visuals.gameObject);

@@ -1,12 +1,11 @@
-using System;
 using Core.Utils;
 using Evrario.Market;
 using SkiddyCarServerObject;
 
 /// <summary>
 /// The speed, boost and offline-earnings upgrades. Each level is saved in the upgrade bucket; the
-/// cost of the next level and the percentage the current one gives come from the settings' tables,
-/// the last entry standing for every level past the end.
+/// cost of the next level and the percentage the current one gives come from the settings' tables;
+/// past a table's end each level rises by the table's last step.
 /// </summary>
 public class UpgradeSystem : MonoSingleton<UpgradeSystem>
 {
@@ -39,7 +38,14 @@ public class UpgradeSystem : MonoSingleton<UpgradeSystem>
 
     private static int FromTable(int[] table, string levelKey)
     {
-        return table[Math.Min(SaveDataManager.GetInt(levelKey, 0), table.Length - 1)];
+        int level = SaveDataManager.GetInt(levelKey, 0);
+        int last = table.Length - 1;
+        if (level <= last)
+        {
+            return table[level];
+        }
+        int lastStep = last > 0 ? table[last] - table[last - 1] : 0;
+        return table[last] + (level - last) * lastStep;
     }
 
     /// <summary>

@@ -217,11 +217,12 @@ public class WinACarButton : BaseBehaviour
         SaveDataManager.SetInt("NUMBER_OF_GACHAS_USED", numberOfCarsGranted);
 
         // Charges m_cost, the value last stored by CanAfford during the previous refresh, not a
-        // newly read cost.
-        MonoSingleton<MutationHistoryManager>.Instance.DoBankTransaction("coin", -m_cost, WIN_A_CAR);
+        // newly read cost. It is kept in price, because the charge refreshes m_cost to the next one.
+        int price = m_cost;
+        MonoSingleton<MutationHistoryManager>.Instance.DoBankTransaction("coin", -price, WIN_A_CAR);
 
         List<Dispatcher.Param> analyticsParams = new List<Dispatcher.Param>();
-        analyticsParams.Add(new Dispatcher.Param("price", m_cost));
+        analyticsParams.Add(new Dispatcher.Param("price", price));
         analyticsParams.Add(new Dispatcher.Param("vehicle_id", m_productToAward.clientID.ToLower()));
         Dispatcher.SendEvent("gacha_coin", analyticsParams.ToArray());
     }

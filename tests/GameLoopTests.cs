@@ -13,7 +13,7 @@ using Xunit;
 /// </summary>
 public class GameLoopTests
 {
-    private static string Logged(Action action)
+    internal static string Logged(Action action)
     {
         TextWriter console = Console.Out;
         StringWriter log = new StringWriter();

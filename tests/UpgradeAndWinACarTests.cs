@@ -52,6 +52,16 @@ public class UpgradeAndWinACarTests
         Assert.Equal("100", Text(speed, "Cost"));
         Assert.Equal("5%", Text(speed, "Value"));
         Assert.Equal("Locked", State(group, "Speed"));
+
+        SaveDataManager.SetInt(BucketUpgradeSystem.SPEED_LEVEL, 4);
+        MonoSingleton<MutationHistoryManager>.Instance.DoBankTransaction("coin", 560, "TEST");
+        Assert.Equal("600", Text(speed, "Cost"));
+        Assert.Equal("20%", Text(speed, "Value"));
+        group.OnSpeedPressed();
+        Host.RunFrames(2);
+        Assert.Equal(0, BankManager.Instance.GetCurrencyBalance("coin"));
+        Assert.Equal("800", Text(speed, "Cost"));
+        Assert.Equal("25%", Text(speed, "Value"));
     }
 
     [Fact]
@@ -109,9 +119,10 @@ public class UpgradeAndWinACarTests
         Assert.True(visuals.activeInHierarchy);
         Assert.Equal("100", Text(visuals.GetComponent<Transform>(), "Cost"));
 
-        button.OnWinACarPressed();
+        string log = GameLoopTests.Logged(button.OnWinACarPressed);
         UnityEngine.Object.FindObjectOfType<NewCarUnlockPopUp>().OnClosePressed();
 
+        Assert.Contains("gacha_coin price=100, vehicle_id=car_red", log);
         Assert.Equal(250, BankManager.Instance.GetCurrencyBalance("coin"));
         Assert.Equal(1, SaveDataManager.GetInt(BucketUpgradeSystem.NUMBER_OF_GACHAS_USED, 0));
         Assert.Equal("car_red", MonoSingleton<SkiddyCarThemeUtils>.Instance.GetCurrentlyEquippedCar().clientID);
@@ -129,13 +140,11 @@ public class UpgradeAndWinACarTests
     [Fact]
     public void AlwaysVisibleKeepsTheButtonWhenCoinsAreShortButNotWhenNoCarIsLeft()
     {
-        GameObject menu = NewMenu(150);
+        GameObject menu = NewMenu(40);
         SkiddyCarGameSettingsManager.Instance.GetGameSettings().winACarGameSettings.isGachaButtonAlwaysVisible = true;
         WinACarButton button = GameScene.BuildWinACarButton(menu);
         menu.SetActive(true);
         GameObject visuals = button.GetComponentsInChildren<UI.UIAnimator>()[0].gameObject;
-
-        MonoSingleton<MutationHistoryManager>.Instance.DoBankTransaction("coin", -100, "TEST");
 
         Assert.True(visuals.activeInHierarchy);
         Assert.Equal("AlwaysOnPosition", visuals.transform.parent.name);
