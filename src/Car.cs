@@ -5,7 +5,9 @@ using UnityEngine;
 /// <summary>
 /// A racing car. Once the race has started and until it is finished, its speed along its target
 /// direction rises by its acceleration up to its top speed, and its speed across that direction
-/// falls by its braking: the skid the AI plans its turns for. It follows the track section by
+/// falls by its braking: the skid the AI plans its turns for. The braking is hard, so the skid from
+/// top speed (v * v / 2b, 1.28) is short enough for the AI's fudged braking distance and safety
+/// margin to end each turn near the point it picked. It follows the track section by
 /// section and collects the coins it reaches, which stay hidden until the track is laid again.
 /// </summary>
 public class Car : MonoBehaviour
@@ -14,7 +16,7 @@ public class Car : MonoBehaviour
 
     [SerializeField] private float m_topSpeed = 16f;
     [SerializeField] private float m_acceleration = 10f;
-    [SerializeField] private float m_brakingAcceleration = 18f;
+    [SerializeField] private float m_brakingAcceleration = 100f;
 
     private Vector3 m_velocity;
     private Vector3 m_targetDirection = Vector3.forward;

@@ -58,27 +58,34 @@ public class RaceTests
     }
 
     [Fact]
-    public void AFaultlessAICarTurnsAtEveryCornerAndFinishesOnTheTrack()
+    public void FaultlessAICarsFromEveryStartSlotTurnAtEveryCornerAndFinishOnTheTrack()
     {
         GameController race = NewRace(6);
         race.AddAICarsSequence(false);
+        Random.InitState(3);
         race.Reset(true);
-        Car ai = race.GetAllCarPositionsInRace().Select(rank => rank.car).First(car => car != race.GetPlayerCar());
-        List<string> sections = new List<string>();
+        List<Car> ais = race.GetAllCarPositionsInRace().Select(rank => rank.car).Where(car => car != race.GetPlayerCar()).ToList();
+        List<string>[] sections = ais.Select(car => new List<string>()).ToArray();
 
-        for (int frame = 0; frame < 1500 && !ai.IsFinished(); frame++)
+        for (int frame = 0; frame < 1500 && !ais.All(car => car.IsFinished()); frame++)
         {
             Host.RunFrame();
-            TrackSection section = ai.GetCurrentTrackSection();
-            Assert.True(section != null || ai.IsFinished(), "off the track on frame " + frame);
-            if (section != null && (sections.Count == 0 || sections[sections.Count - 1] != section.name))
+            for (int i = 0; i < ais.Count; i++)
             {
-                sections.Add(section.name);
+                TrackSection section = ais[i].GetCurrentTrackSection();
+                Assert.True(section != null || ais[i].IsFinished(), "AI " + i + " off the track on frame " + frame);
+                if (section != null && (sections[i].Count == 0 || sections[i][sections[i].Count - 1] != section.name))
+                {
+                    sections[i].Add(section.name);
+                }
             }
         }
 
-        Assert.True(ai.IsFinished());
-        Assert.Equal(new[] { "Section 0", "Section 1", "Section 2", "Section 3", "Section 4", "Section 5" }, sections);
+        for (int i = 0; i < ais.Count; i++)
+        {
+            Assert.True(ais[i].IsFinished());
+            Assert.Equal(new[] { "Section 0", "Section 1", "Section 2", "Section 3", "Section 4", "Section 5" }, sections[i]);
+        }
     }
 
     private static float[] Weights(AIWaveFunction wave)
