@@ -15,21 +15,65 @@ public class UpgradeSystem : MonoSingleton<UpgradeSystem>
     {
     }
 
-    public int GetSpeedCost() { return FromTable(Settings.speedCosts, BucketUpgradeSystem.SPEED_LEVEL); }
-    public int GetBoostCost() { return FromTable(Settings.boostCosts, BucketUpgradeSystem.BOOST_LEVEL); }
-    public int GetOfflineEarningsCost() { return FromTable(Settings.offlineEarningsCosts, BucketUpgradeSystem.OFFLINE_EARNINGS_LEVEL); }
+    public int GetSpeedCost()
+    {
+        return FromTable(Settings.speedCosts, BucketUpgradeSystem.SPEED_LEVEL);
+    }
 
-    public int GetSpeedDisplayValue() { return FromTable(Settings.speedValues, BucketUpgradeSystem.SPEED_LEVEL); }
-    public int GetBoostDisplayValue() { return FromTable(Settings.boostValues, BucketUpgradeSystem.BOOST_LEVEL); }
-    public int GetOfflineEarningsDisplayValue() { return FromTable(Settings.offlineEarningsValues, BucketUpgradeSystem.OFFLINE_EARNINGS_LEVEL); }
+    public int GetBoostCost()
+    {
+        return FromTable(Settings.boostCosts, BucketUpgradeSystem.BOOST_LEVEL);
+    }
 
-    public bool TryPurchaseSpeed() { return TryPurchase(Settings.speedCosts, BucketUpgradeSystem.SPEED_LEVEL); }
-    public bool TryPurchaseBoost() { return TryPurchase(Settings.boostCosts, BucketUpgradeSystem.BOOST_LEVEL); }
-    public bool TryPurchaseOfflineEarnings() { return TryPurchase(Settings.offlineEarningsCosts, BucketUpgradeSystem.OFFLINE_EARNINGS_LEVEL); }
+    public int GetOfflineEarningsCost()
+    {
+        return FromTable(Settings.offlineEarningsCosts, BucketUpgradeSystem.OFFLINE_EARNINGS_LEVEL);
+    }
 
-    public void GiveSpeedUpgradeForFree() { RaiseLevel(BucketUpgradeSystem.SPEED_LEVEL); }
-    public void GiveBoostUpgradeForFree() { RaiseLevel(BucketUpgradeSystem.BOOST_LEVEL); }
-    public void GiveOfflineEarningsUpgradeForFree() { RaiseLevel(BucketUpgradeSystem.OFFLINE_EARNINGS_LEVEL); }
+    public int GetSpeedDisplayValue()
+    {
+        return FromTable(Settings.speedValues, BucketUpgradeSystem.SPEED_LEVEL);
+    }
+
+    public int GetBoostDisplayValue()
+    {
+        return FromTable(Settings.boostValues, BucketUpgradeSystem.BOOST_LEVEL);
+    }
+
+    public int GetOfflineEarningsDisplayValue()
+    {
+        return FromTable(Settings.offlineEarningsValues, BucketUpgradeSystem.OFFLINE_EARNINGS_LEVEL);
+    }
+
+    public bool TryPurchaseSpeed()
+    {
+        return TryPurchase(Settings.speedCosts, BucketUpgradeSystem.SPEED_LEVEL);
+    }
+
+    public bool TryPurchaseBoost()
+    {
+        return TryPurchase(Settings.boostCosts, BucketUpgradeSystem.BOOST_LEVEL);
+    }
+
+    public bool TryPurchaseOfflineEarnings()
+    {
+        return TryPurchase(Settings.offlineEarningsCosts, BucketUpgradeSystem.OFFLINE_EARNINGS_LEVEL);
+    }
+
+    public void GiveSpeedUpgradeForFree()
+    {
+        RaiseLevel(BucketUpgradeSystem.SPEED_LEVEL);
+    }
+
+    public void GiveBoostUpgradeForFree()
+    {
+        RaiseLevel(BucketUpgradeSystem.BOOST_LEVEL);
+    }
+
+    public void GiveOfflineEarningsUpgradeForFree()
+    {
+        RaiseLevel(BucketUpgradeSystem.OFFLINE_EARNINGS_LEVEL);
+    }
 
     private static UpgradeSystemSettings Settings
     {

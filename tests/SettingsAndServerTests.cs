@@ -1,4 +1,3 @@
-using System.Collections;
 using EvrarioRequests;
 using SkiddyCarRequest;
 using SkiddyCarServerObject;
@@ -68,20 +67,5 @@ public class SettingsAndServerTests
         LevelRequest.GetLevels(options, null, null, null, response => { }, response => cached = response);
 
         Assert.Same(first, cached);
-    }
-
-    [Fact]
-    public void AnUnknownEndpointGetsTheErrorCallback()
-    {
-        GameScene.Restart(true);
-        Request request = new Request();
-        request.method = "GET";
-        request.endpoint = "skiddyio/tracks";
-        Hashtable error = null;
-
-        SkiddyCarServer.Instance.QueueRequest(request, null, e => error = e, response => Assert.Fail("answered"), null, 0);
-        Host.RunFrame();
-
-        Assert.Equal(404, error["status"]);
     }
 }

@@ -159,15 +159,7 @@ namespace UnityEngine
             {
                 return;
             }
-            GameObject gameObject = obj as GameObject;
-            if (gameObject == null)
-            {
-                Component component = (Component)obj;
-                Messages.Send(component, "OnDestroy");
-                component.gameObject.Components.Remove(component);
-                component.m_destroyed = true;
-                return;
-            }
+            GameObject gameObject = (GameObject)obj;
             List<GameObject> tree = new List<GameObject>();
             gameObject.CollectTree(tree, true);
             foreach (GameObject member in tree)
@@ -376,15 +368,7 @@ namespace UnityEngine
         public bool enabled
         {
             get { return m_enabled; }
-            set
-            {
-                bool wasEnabled = m_enabled;
-                m_enabled = value;
-                if (!wasEnabled && value && m_awoken && gameObject.activeInHierarchy)
-                {
-                    Messages.Send(this, "OnEnable");
-                }
-            }
+            set { m_enabled = value; }
         }
     }
 

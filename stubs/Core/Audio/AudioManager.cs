@@ -1,5 +1,4 @@
-// Stand-in for the audio device (Core.Audio.AudioManager): nothing is heard; it only remembers
-// the clip it played last.
+// Stand-in for the audio device (Core.Audio.AudioManager): nothing is heard.
 using Core.Utils;
 
 namespace Core.Audio
@@ -9,20 +8,12 @@ namespace Core.Audio
     /// </summary>
     public class AudioManager : MonoSingleton<AudioManager>
     {
-        private string m_lastPlayed;
-
         protected override void Init()
         {
         }
 
-        public string LastPlayed
-        {
-            get { return m_lastPlayed; }
-        }
-
         public void PlayOneShot(string clip, int channel = 0, float volume = 1f)
         {
-            m_lastPlayed = clip;
         }
     }
 }
