@@ -396,7 +396,7 @@ public class GameOverScreen : UI.Screen
         m_shownInterstitial = MonoSingleton<AdsManager>.Instance.TryToShowInterstitial("interstitial_gameover");
     }
 
-    void StartRace()
+    public static void StartRace()
     {
         // These steps run in the order the original race setup used. The player car must exist
         // before Reset and AddArrowToCar, which read it through GetPlayerCar.

@@ -1,4 +1,3 @@
-using Core.Utils;
 using UnityEngine;
 
 /// <summary>
@@ -16,14 +15,6 @@ public class StartScreen : UI.Screen
 
     public void OnPlayPressed()
     {
-        GameController.Instance.ClearCars();
-        GameController.Instance.CreatePlayerCar();
-        GameController.Instance.AddAICarsSequence(true);
-        GameController.Instance.ShowLevelNumberSequence();
-        SkiddyCarScreenManager.ReplaceAllScreens(SkiddyCarScreenManager.Screen.GAME_SCREEN);
-        GameController.Instance.Reset(false);
-        GameController.Instance.AddArrowToCar(GameController.Instance.GetPlayerCar());
-        GameController.Instance.GetPlayerCar().StartPreEngineSound();
-        MonoSingleton<UseStatsManager>.Instance.RecordANewPlay();
+        GameOverScreen.StartRace();
     }
 }
