@@ -211,7 +211,7 @@ public class AIController : MonoBehaviour
 
     void FixedUpdate()
     {
-        if(!m_car.IsFinished() && (m_car.IsWaitingToStart() == false))
+        if(m_car != null && !m_car.IsFinished() && (m_car.IsWaitingToStart() == false))
         {
             Anticipate();
         }

@@ -25,6 +25,7 @@ public class BucketGameplay : BucketBase
 
         keyBucketDict.Add(NEW_COMPLETED_MISSIONS, this);
         keyBucketDict.Add(NEW_COMPLETED_MISSIONS_COUNT, this);
+        keyBucketDict.Add(LAST_MISSION_UNLOCK, this);
         keyBucketDict.Add(DOUBLE_COIN_TIME_STAMP, this);
         keyBucketDict.Add(NEXT_VIP_COIN_TIME, this);
     }

@@ -27,6 +27,7 @@ public class BucketUpgradeSystem : BucketBase
         keyBucketDict.Add(SPEED_LEVEL, this);
         keyBucketDict.Add(BOOST_LEVEL, this);
         keyBucketDict.Add(RACE_ATTEMPTS_TOWARDS_VIDEO_UPGRADE, this);
+        keyBucketDict.Add(SPEED_UPGRADE_ACTIVE, this);
         keyBucketDict.Add(UPGRADE_BUTTONS_FTUE_SHOWN, this);
         keyBucketDict.Add(NUMBER_OF_GACHAS_USED, this);
     }

@@ -345,7 +345,11 @@ public class GameOverScreen : UI.Screen
                 // The base amount is paid before the ad plays, so the player keeps it even if the
                 // video is skipped or fails. A finished video pays the same amount again, giving
                 // double. For 40 coins that is 40 now and 40 on Finished.
-                AwardCoins();
+                // A press after a skipped or failed video does not pay the base amount again.
+                if (!m_doubleCoinsAwarded)
+                {
+                    AwardCoins();
+                }
                 m_doubleCoinsAwarded = true;
                 MonoSingleton<AdsManager>.Instance.ShowUserRequestedAd(WatchVideoForDoubleCallback, DOUBLE_COINS);
             }

@@ -25,6 +25,12 @@ public class PositionManager : MonoSingleton<PositionManager>
 
     }
 
+    void OnDestroy()
+    {
+        GameEvents.CarsStartedDriving -= HandleCarsStartedDriving;
+        GameEvents.PlayerFellOff -= HandlePlayerFellOff;
+    }
+
     void HandlePlayerFellOff()
     {
         m_started = false;

@@ -70,7 +70,8 @@ public class WinACarButton : BaseBehaviour
 
         // When the always-visible setting is on, the visuals are moved to the always-on anchor and
         // centred there.
-        if(alwaysVisible)
+        // When the setting goes off, they move back to the normal anchor and are centred there.
+        if(alwaysVisible || m_visuals.transform.parent == m_alwaysOnPosition)
         {
             m_visuals.transform.parent = alwaysVisible ? m_alwaysOnPosition : m_normalPosition;
             m_visuals.transform.localPosition = Vector2.zero;

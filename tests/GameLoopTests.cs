@@ -104,6 +104,8 @@ public class GameLoopTests
         AdsManager.Instance.nextVideoResult = AdsManager.VideoResult.Skipped;
         gameOver.OnDoublePressed();
         Host.RunFrame();
+        gameOver.OnDoublePressed();
+        Host.RunFrame();
         Assert.Equal(3, Coins());
         Assert.NotNull(UnityEngine.Object.FindObjectOfType<GameOverScreen>());
 

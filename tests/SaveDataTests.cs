@@ -29,9 +29,13 @@ public class SaveDataTests
     {
         GameScene.Restart(true);
         SaveDataManager.SetInt(BucketUpgradeSystem.SPEED_LEVEL, 3);
+        SaveDataManager.SetBool(BucketUpgradeSystem.SPEED_UPGRADE_ACTIVE, true);
+        SaveDataManager.SetInt(BucketGameplay.LAST_MISSION_UNLOCK, 4);
         SaveDataManager.SetInt("CURRENT_LEVEL_FAILS", 2);
 
         Assert.Contains("SPEED_LEVEL", PlayerPrefs.GetString("BUCKET_UPGRADE_SYSTEM"));
+        Assert.Contains("SPEED_UPGRADE_ACTIVE", PlayerPrefs.GetString("BUCKET_UPGRADE_SYSTEM"));
+        Assert.Contains("LAST_MISSION_UNLOCK", PlayerPrefs.GetString("BUCKET_GAMEPLAY"));
         Assert.False(PlayerPrefs.HasKey(BucketUpgradeSystem.SPEED_LEVEL));
         Assert.Equal("2", PlayerPrefs.GetString("CURRENT_LEVEL_FAILS"));
         GameScene.Restart(false);
