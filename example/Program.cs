@@ -97,10 +97,10 @@ public static class Program
     {
         GameScene.Restart(false);
         GameScene.BuildGame(8);
-        MonoSingleton<MutationHistoryManager>.Instance.DoBankTransaction("coin", 300, "EXAMPLE_STARTING_COINS");
+        MutationHistoryManager.Instance.DoBankTransaction("coin", 300, "EXAMPLE_STARTING_COINS");
         Host.RunFrames(2);
         StartScreen start = UnityEngine.Object.FindObjectOfType<StartScreen>();
-        Console.WriteLine("Start screen, equipped " + MonoSingleton<SkiddyCarThemeUtils>.Instance.GetCurrentlyEquippedCar().clientID + ", upgrades:");
+        Console.WriteLine("Start screen, equipped " + SkiddyCarThemeUtils.Instance.GetCurrentlyEquippedCar().clientID + ", upgrades:");
         UpgradeButtonsGroup upgrades = start.GetComponentsInChildren<UpgradeButtonsGroup>()[0];
         PrintUpgradeButtons(upgrades);
         upgrades.OnSpeedPressed();
@@ -112,7 +112,7 @@ public static class Program
         Console.WriteLine("Win a car for " + winACar.GetComponentsInChildren<Text>()[0].text);
         winACar.OnWinACarPressed();
         UnityEngine.Object.FindObjectOfType<NewCarUnlockPopUp>().OnClosePressed();
-        Console.WriteLine("Won and equipped " + MonoSingleton<SkiddyCarThemeUtils>.Instance.GetCurrentlyEquippedCar().clientID + ", balance " + BankManager.Instance.GetCurrencyBalance("coin"));
+        Console.WriteLine("Won and equipped " + SkiddyCarThemeUtils.Instance.GetCurrentlyEquippedCar().clientID + ", balance " + BankManager.Instance.GetCurrencyBalance("coin"));
 
         start.OnPlayPressed();
         GameOverScreen gameOver = DriveUntilGameOver();

@@ -182,7 +182,7 @@ public class AIController : MonoBehaviour
         m_waveFunction = new AIWaveFunction();
         m_hasChosenTurnDistance = false;
         m_turnDistance = 0.0f;
-        int curLevel = Core.Utils.MonoSingleton<LevelManager>.Instance.GetCurrentLevel();
+        int curLevel = LevelManager.Instance.GetCurrentLevel();
         
     }
 

@@ -20,7 +20,7 @@ public class Arena : MonoSingleton<Arena>
         {
             Destroy(m_shownCar);
         }
-        m_shownCar = Instantiate(MonoSingleton<SkiddyCarThemeUtils>.Instance.GetCurrentlyEquippedCar().carGO, m_carStand);
+        m_shownCar = Instantiate(SkiddyCarThemeUtils.Instance.GetCurrentlyEquippedCar().carGO, m_carStand);
         m_shownCar.GetComponent<Car>().enabled = false;
         CameraController.Instance.SetUpForStartLine();
     }

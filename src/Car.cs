@@ -142,7 +142,7 @@ public class Car : MonoBehaviour
             {
                 if (this == GameController.Instance.GetPlayerCar())
                 {
-                    MonoSingleton<ScoreManager>.Instance.AddCoin();
+                    ScoreManager.Instance.AddCoin();
                 }
                 coin.gameObject.SetActive(false);
             }

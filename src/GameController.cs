@@ -56,7 +56,7 @@ public class GameController : MonoSingleton<GameController>
     /// </summary>
     public void CreatePlayerCar()
     {
-        m_playerCar = AddCar(MonoSingleton<SkiddyCarThemeUtils>.Instance.GetCurrentlyEquippedCar().carGO);
+        m_playerCar = AddCar(SkiddyCarThemeUtils.Instance.GetCurrentlyEquippedCar().carGO);
     }
 
     /// <summary>
@@ -92,7 +92,7 @@ public class GameController : MonoSingleton<GameController>
     /// </summary>
     public void ShowLevelNumberSequence()
     {
-        m_levelNumberText.text = "Level " + MonoSingleton<LevelManager>.Instance.GetCurrentLevel();
+        m_levelNumberText.text = "Level " + LevelManager.Instance.GetCurrentLevel();
         m_levelNumberText.gameObject.SetActive(true);
         m_countdown = COUNTDOWN_SECONDS;
     }
@@ -141,7 +141,7 @@ public class GameController : MonoSingleton<GameController>
         arrow.transform.localPosition = ARROW_OFFSET;
         arrow.Config(true);
         arrow.ShowArrow();
-        MonoSingleton<InGameArrowManager>.Instance.Add(arrow);
+        InGameArrowManager.Instance.Add(arrow);
     }
 
     public Car GetPlayerCar()
@@ -169,7 +169,7 @@ public class GameController : MonoSingleton<GameController>
         CarRank playerRank = GetAllCarPositionsInRace().Find(rank => rank.car == m_playerCar);
         Dispatcher.SendEvent(Events.GAME_OVER, new Dispatcher.Param[]
         {
-            new Dispatcher.Param(Params.LEVEL_NUMBER, MonoSingleton<LevelManager>.Instance.GetCurrentLevel()),
+            new Dispatcher.Param(Params.LEVEL_NUMBER, LevelManager.Instance.GetCurrentLevel()),
             new Dispatcher.Param(Params.POSITION, playerRank != null ? playerRank.position : 0),
             new Dispatcher.Param(Params.RESULT, won ? "won" : "crashed")
         });
@@ -181,7 +181,7 @@ public class GameController : MonoSingleton<GameController>
     private void Start()
     {
         SkiddyCarScreenManager.ReplaceAllScreens(SkiddyCarScreenManager.Screen.START_SCREEN);
-        MonoSingleton<Arena>.Instance.SetUpForMenu();
+        Arena.Instance.SetUpForMenu();
     }
 
     protected override void Update()
@@ -200,7 +200,7 @@ public class GameController : MonoSingleton<GameController>
         {
             m_racing = false;
             GameEvents.SendPlayerFellOff();
-            MonoSingleton<SkiddyCarThemeUtils>.Instance.EndTryTrialCar();
+            SkiddyCarThemeUtils.Instance.EndTryTrialCar();
             SkiddyCarScreenManager.ReplaceAllScreens(SkiddyCarScreenManager.Screen.GAME_OVER_SCREEN);
         }
     }

@@ -49,9 +49,9 @@ public class GameOverScreen : UI.Screen
         QuestSystem.Instance.SendQuestObjectiveEvent("GetXGameOvers", new TargetValueMetadata(1));
 
         // Set the value of coins collected
-        m_coinsToGive = SkiddyCarProducts.GetCoinsToAward(MonoSingleton<ScoreManager>.Instance.GetCoinsCollectedInRace());
+        m_coinsToGive = SkiddyCarProducts.GetCoinsToAward(ScoreManager.Instance.GetCoinsCollectedInRace());
         m_coinsEarnedValueText.text = m_coinsToGive.ToString();
-        MonoSingleton<ScoreManager>.Instance.ResetCoinsCollectedInRace();
+        ScoreManager.Instance.ResetCoinsCollectedInRace();
 
         SkiddyCarServerObject.SkiddyCarGameSettings gameSettings = SkiddyCarGameSettingsManager.Instance.GetGameSettings();
         m_doubleCoinsObject.SetActive(false);
@@ -200,9 +200,9 @@ public class GameOverScreen : UI.Screen
         {
             // Each request passes a placement name, REWARD_FOR_FREE_TRIAL or DOUBLE_COINS, which
             // the AdsManager uses to decide whether an ad can be shown.
-            if (MonoSingleton<AdsManager>.Instance.CanShowUserRequestedAd(REWARD_FOR_FREE_TRIAL))
+            if (AdsManager.Instance.CanShowUserRequestedAd(REWARD_FOR_FREE_TRIAL))
             {
-                MonoSingleton<AdsManager>.Instance.ShowUserRequestedAd(WatchVideoForTrialCallback, REWARD_FOR_FREE_TRIAL);
+                AdsManager.Instance.ShowUserRequestedAd(WatchVideoForTrialCallback, REWARD_FOR_FREE_TRIAL);
             }
             else
             {
@@ -241,18 +241,18 @@ public class GameOverScreen : UI.Screen
     {
         List<CustomiseCell.CellData> lockedItems = new List<CustomiseCell.CellData>();
 
-        List<Product> products = MonoSingleton<ProductManager>.Instance.GetAllShopProducts("car", false);
+        List<Product> products = ProductManager.Instance.GetAllShopProducts("car", false);
 
         foreach (Product product in products)
         {
             string[] cvars = product.GetInventoryItemCodes();
             foreach (string cvar in cvars)
             {
-                InventoryItem inventoryItem = MonoSingleton<InventoryItemManager>.Instance.GetInventoryItem(cvar);
-                InventoryItemAccessor iii = MonoSingleton<InventoryItemThemeManager>.Instance.GetItemInformation(inventoryItem.clientID);
+                InventoryItem inventoryItem = InventoryItemManager.Instance.GetInventoryItem(cvar);
+                InventoryItemAccessor iii = InventoryItemThemeManager.Instance.GetItemInformation(inventoryItem.clientID);
                 // A car can belong to several products, and nothing removes repeats, so it may be
                 // added to lockedItems more than once and become more likely to be picked.
-                if (iii && iii.category == "car" && !MonoSingleton<SkiddyCarThemeUtils>.Instance.IsItemUnlocked(iii))
+                if (iii && iii.category == "car" && !SkiddyCarThemeUtils.Instance.IsItemUnlocked(iii))
                 {
                     lockedItems.Add(new CustomiseCell.CellData(product, iii));
                 }
@@ -315,7 +315,7 @@ public class GameOverScreen : UI.Screen
 
     public void OnCollectPressed()
     {
-        MonoSingleton<Core.Audio.AudioManager>.Instance.PlayOneShot(AudioClips.BUTTON_POSITIVE);
+        Core.Audio.AudioManager.Instance.PlayOneShot(AudioClips.BUTTON_POSITIVE);
 
         // Skips this award if OnDoublePressed already paid it, so the base amount is paid only
         // once.
@@ -334,13 +334,13 @@ public class GameOverScreen : UI.Screen
     {
         m_doublePressed = true;
 
-        MonoSingleton<Core.Audio.AudioManager>.Instance.PlayOneShot(AudioClips.BUTTON_POSITIVE);
+        Core.Audio.AudioManager.Instance.PlayOneShot(AudioClips.BUTTON_POSITIVE);
 
         bool hasInternet = Application.internetReachability != NetworkReachability.NotReachable;
 
         if (hasInternet)
         {
-            if (MonoSingleton<AdsManager>.Instance.CanShowUserRequestedAd(DOUBLE_COINS))
+            if (AdsManager.Instance.CanShowUserRequestedAd(DOUBLE_COINS))
             {
                 // The base amount is paid before the ad plays, so the player keeps it even if the
                 // video is skipped or fails. A finished video pays the same amount again, giving
@@ -351,7 +351,7 @@ public class GameOverScreen : UI.Screen
                     AwardCoins();
                 }
                 m_doubleCoinsAwarded = true;
-                MonoSingleton<AdsManager>.Instance.ShowUserRequestedAd(WatchVideoForDoubleCallback, DOUBLE_COINS);
+                AdsManager.Instance.ShowUserRequestedAd(WatchVideoForDoubleCallback, DOUBLE_COINS);
             }
             else
             {
@@ -397,7 +397,7 @@ public class GameOverScreen : UI.Screen
 
     void TryShowInterstitial()
     {
-        m_shownInterstitial = MonoSingleton<AdsManager>.Instance.TryToShowInterstitial("interstitial_gameover");
+        m_shownInterstitial = AdsManager.Instance.TryToShowInterstitial("interstitial_gameover");
     }
 
     public static void StartRace()
@@ -412,7 +412,7 @@ public class GameOverScreen : UI.Screen
         GameController.Instance.Reset(false);
         GameController.Instance.AddArrowToCar(GameController.Instance.GetPlayerCar());
         GameController.Instance.GetPlayerCar().StartPreEngineSound();
-        MonoSingleton<UseStatsManager>.Instance.RecordANewPlay();
+        UseStatsManager.Instance.RecordANewPlay();
     }
 
     bool ShoudlAutoStartRace()
@@ -431,7 +431,7 @@ public class GameOverScreen : UI.Screen
     void TransitionToHomeScreen()
     {
         // Setup initial state for next race.
-        MonoSingleton<ScoreManager>.Instance.ResetScore();
+        ScoreManager.Instance.ResetScore();
         CameraController.Instance.SetUpForStartLine();
         // Restores the physics step and time scale that the crash sequence may have changed, so
         // the next race or menu runs at normal speed.
@@ -444,7 +444,7 @@ public class GameOverScreen : UI.Screen
         levelFails++;
         SaveDataManager.SetInt("CURRENT_LEVEL_FAILS", levelFails);
 
-        MonoSingleton<InGameArrowManager>.Instance.Clear();
+        InGameArrowManager.Instance.Clear();
 
         // The rent-a-car analytic is sent only when the trial was actually offered. Its pressed
         // flag records whether the trial video was finished.
@@ -478,7 +478,7 @@ public class GameOverScreen : UI.Screen
         {
             m_giveFreeTrial = false;
             UIEvents.SendItemEquipped(m_itemToTrial);
-            MonoSingleton<SkiddyCarThemeUtils>.Instance.EquipTryTrialCar(m_itemToTrial.clientID);
+            SkiddyCarThemeUtils.Instance.EquipTryTrialCar(m_itemToTrial.clientID);
         }
 
         SendYouCrashedAnalytic();
@@ -488,13 +488,13 @@ public class GameOverScreen : UI.Screen
         if (m_shownInterstitial || !ShoudlAutoStartRace())
         {
             UI.Screen screen = SkiddyCarScreenManager.ReplaceAllScreens(SkiddyCarScreenManager.Screen.START_SCREEN);
-            MonoSingleton<Arena>.Instance.SetUpForMenu();
+            Arena.Instance.SetUpForMenu();
             SkiddyCarSubscriptionManager.Instance.TryGiveVIPFreeCoins();
         }
         else
         {
             // Initial setup without triggering shop visuals or sounds and once we've got new customise car selected, start a new race.
-            MonoSingleton<Arena>.Instance.SetUpForMenu();
+            Arena.Instance.SetUpForMenu();
             StartRace();
         }
     }

@@ -19,8 +19,8 @@ public class NewCarUnlockPopUp : PopupBase
     /// </summary>
     public static Product GetNextGachaCarToGive()
     {
-        InventoryItemManager inventory = MonoSingleton<InventoryItemManager>.Instance;
-        foreach (Product product in MonoSingleton<ProductManager>.Instance.GetAllShopProducts(CAR, false))
+        InventoryItemManager inventory = InventoryItemManager.Instance;
+        foreach (Product product in ProductManager.Instance.GetAllShopProducts(CAR, false))
         {
             foreach (string code in product.GetInventoryItemCodes())
             {
@@ -36,7 +36,7 @@ public class NewCarUnlockPopUp : PopupBase
     public void Config(Product product)
     {
         m_carName.text = product.clientID;
-        InventoryItemManager inventory = MonoSingleton<InventoryItemManager>.Instance;
+        InventoryItemManager inventory = InventoryItemManager.Instance;
         foreach (string code in product.GetInventoryItemCodes())
         {
             inventory.AddItem(inventory.GetInventoryItem(code));

@@ -117,7 +117,7 @@ public class PowerupGroup : MonoBehaviour
     public void RandomlyEnablePowerups() {
         int num_powerups = m_powerUps.Count;
         int num_avoidables = m_avoidables.Count;
-        int level = MonoSingleton<LevelManager>.Instance.GetCurrentLevel();
+        int level = LevelManager.Instance.GetCurrentLevel();
         // Get the probabilities from the static method
         float prob_powerup = TrackController.OverrideProbabilityOfTurboBoost(level);
         float prob_slow_down = TrackController.OverrideProbabilityOfSlowDown(level);

@@ -23,7 +23,7 @@ public static class SkiddyCarProducts
 
     public static void AwardCoins(int amount, string reason)
     {
-        MonoSingleton<MutationHistoryManager>.Instance.DoBankTransaction(COIN, amount, reason);
+        MutationHistoryManager.Instance.DoBankTransaction(COIN, amount, reason);
     }
 
     public static bool HasSubscriptionProduct()

@@ -10,7 +10,7 @@ public class SkiddyCarSubscriptionManager : SubscriptionManager
 {
     new public static SkiddyCarSubscriptionManager Instance
     {
-        get { return MonoSingleton<SubscriptionManager>.GetTypedInstance<SkiddyCarSubscriptionManager>(); }
+        get { return GetTypedInstance<SkiddyCarSubscriptionManager>(); }
     }
 
     protected override bool SubscriptionEnabledClientSwitch()

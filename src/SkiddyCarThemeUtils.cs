@@ -15,13 +15,13 @@ public class SkiddyCarThemeUtils : MonoSingleton<SkiddyCarThemeUtils>
 
     public bool IsItemUnlocked(InventoryItemAccessor accessor)
     {
-        InventoryItemManager inventory = MonoSingleton<InventoryItemManager>.Instance;
+        InventoryItemManager inventory = InventoryItemManager.Instance;
         return inventory.IsOwned(inventory.GetInventoryItemWithClientID(accessor.clientID));
     }
 
     public CarScriptableAccessor GetCurrentlyEquippedCar()
     {
-        InventoryItemThemeManager themes = MonoSingleton<InventoryItemThemeManager>.Instance;
+        InventoryItemThemeManager themes = InventoryItemThemeManager.Instance;
         return (CarScriptableAccessor)themes.GetItemInformation(themes.GetEquippedItem(CAR).clientID);
     }
 
@@ -49,7 +49,7 @@ public class SkiddyCarThemeUtils : MonoSingleton<SkiddyCarThemeUtils>
 
     private static void EquipCar(string clientID)
     {
-        InventoryItem item = MonoSingleton<InventoryItemManager>.Instance.GetInventoryItemWithClientID(clientID);
-        MonoSingleton<InventoryItemThemeManager>.Instance.EquipItem(item, CAR);
+        InventoryItem item = InventoryItemManager.Instance.GetInventoryItemWithClientID(clientID);
+        InventoryItemThemeManager.Instance.EquipItem(item, CAR);
     }
 }

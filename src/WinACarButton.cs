@@ -153,7 +153,7 @@ public class WinACarButton : BaseBehaviour
 
     private bool CanAfford()
     {
-        int balance = MonoSingleton<BankManager>.Instance.GetCurrencyBalance("coin");
+        int balance = BankManager.Instance.GetCurrencyBalance("coin");
 
         m_cost = GetCost();
 
@@ -220,7 +220,7 @@ public class WinACarButton : BaseBehaviour
         // Charges m_cost, the value last stored by CanAfford during the previous refresh, not a
         // newly read cost. It is kept in price, because the charge refreshes m_cost to the next one.
         int price = m_cost;
-        MonoSingleton<MutationHistoryManager>.Instance.DoBankTransaction("coin", -price, WIN_A_CAR);
+        MutationHistoryManager.Instance.DoBankTransaction("coin", -price, WIN_A_CAR);
 
         List<Dispatcher.Param> analyticsParams = new List<Dispatcher.Param>();
         analyticsParams.Add(new Dispatcher.Param("price", price));
@@ -235,9 +235,9 @@ public class WinACarButton : BaseBehaviour
     {
         if(null != m_productToAward)
         {
-            InventoryItem item = MonoSingleton<InventoryItemManager>.Instance.GetInventoryItemWithClientID(m_productToAward.clientID);
-            MonoSingleton<InventoryItemThemeManager>.Instance.EquipItem(item, "car");
-            UIEvents.SendItemEquipped(MonoSingleton<SkiddyCarThemeUtils>.Instance.GetCurrentlyEquippedCar());
+            InventoryItem item = InventoryItemManager.Instance.GetInventoryItemWithClientID(m_productToAward.clientID);
+            InventoryItemThemeManager.Instance.EquipItem(item, "car");
+            UIEvents.SendItemEquipped(SkiddyCarThemeUtils.Instance.GetCurrentlyEquippedCar());
         }
     }
 

@@ -43,7 +43,7 @@ public class GameLoopTests
         SkiddyCarGameSettingsManager.Instance.GetGameSettings().gameOverSettings.showDoubleCoinsWeight = boostWeight;
         for (int i = 0; i < coins; i++)
         {
-            MonoSingleton<ScoreManager>.Instance.AddCoin();
+            ScoreManager.Instance.AddCoin();
         }
         return (GameOverScreen)SkiddyCarScreenManager.ReplaceAllScreens(SkiddyCarScreenManager.Screen.GAME_OVER_SCREEN);
     }
@@ -174,15 +174,15 @@ public class GameLoopTests
         Host.RunFrame();
         string log = Logged(gameOver.OnCollectPressed);
 
-        CarScriptableAccessor trialCar = MonoSingleton<SkiddyCarThemeUtils>.Instance.GetCurrentlyEquippedCar();
+        CarScriptableAccessor trialCar = SkiddyCarThemeUtils.Instance.GetCurrentlyEquippedCar();
         Assert.Equal(preview.name, trialCar.clientID + "(Clone)");
-        Assert.False(MonoSingleton<SkiddyCarThemeUtils>.Instance.IsItemUnlocked(trialCar));
+        Assert.False(SkiddyCarThemeUtils.Instance.IsItemUnlocked(trialCar));
         Assert.Contains("rent_a_car_offered coins_offered=3, pressed=1", log);
 
         UnityEngine.Object.FindObjectOfType<StartScreen>().OnPlayPressed();
         Assert.Equal(trialCar.clientID + "(Clone)", GameController.Instance.GetPlayerCar().name);
         RaceUntilGameOver();
-        Assert.Equal("car_starter", MonoSingleton<SkiddyCarThemeUtils>.Instance.GetCurrentlyEquippedCar().clientID);
+        Assert.Equal("car_starter", SkiddyCarThemeUtils.Instance.GetCurrentlyEquippedCar().clientID);
     }
 
     [Fact]
@@ -190,7 +190,7 @@ public class GameLoopTests
     {
         NewGame();
         Application.internetReachability = NetworkReachability.NotReachable;
-        MonoSingleton<ScoreManager>.Instance.AddCoin();
+        ScoreManager.Instance.AddCoin();
         GameOverScreen gameOver = (GameOverScreen)SkiddyCarScreenManager.ReplaceAllScreens(SkiddyCarScreenManager.Screen.GAME_OVER_SCREEN);
         Assert.Empty(gameOver.GetComponentsInChildren<DoubleCoinsForXMinsButton>());
 

@@ -14,7 +14,7 @@ public class UpgradeAndWinACarTests
         GameScene.Restart(true);
         GameScene.BuildPopupPrefabs();
         GameScene.BuildShop();
-        MonoSingleton<MutationHistoryManager>.Instance.DoBankTransaction("coin", coins, "TEST");
+        MutationHistoryManager.Instance.DoBankTransaction("coin", coins, "TEST");
         return GameScene.NewSceneObject("Menu");
     }
 
@@ -54,7 +54,7 @@ public class UpgradeAndWinACarTests
         Assert.Equal("Locked", State(group, "Speed"));
 
         SaveDataManager.SetInt(BucketUpgradeSystem.SPEED_LEVEL, 4);
-        MonoSingleton<MutationHistoryManager>.Instance.DoBankTransaction("coin", 560, "TEST");
+        MutationHistoryManager.Instance.DoBankTransaction("coin", 560, "TEST");
         Assert.Equal("600", Text(speed, "Cost"));
         Assert.Equal("20%", Text(speed, "Value"));
         group.OnSpeedPressed();
@@ -72,7 +72,7 @@ public class UpgradeAndWinACarTests
         menu.SetActive(true);
         for (int i = 0; i < 3; i++)
         {
-            MonoSingleton<UseStatsManager>.Instance.RecordANewPlay();
+            UseStatsManager.Instance.RecordANewPlay();
         }
 
         group.TryShow();
@@ -125,7 +125,7 @@ public class UpgradeAndWinACarTests
         Assert.Contains("gacha_coin price=100, vehicle_id=car_red", log);
         Assert.Equal(250, BankManager.Instance.GetCurrencyBalance("coin"));
         Assert.Equal(1, SaveDataManager.GetInt(BucketUpgradeSystem.NUMBER_OF_GACHAS_USED, 0));
-        Assert.Equal("car_red", MonoSingleton<SkiddyCarThemeUtils>.Instance.GetCurrentlyEquippedCar().clientID);
+        Assert.Equal("car_red", SkiddyCarThemeUtils.Instance.GetCurrentlyEquippedCar().clientID);
         Assert.Equal("200", Text(visuals.GetComponent<Transform>(), "Cost"));
         Assert.True(button.GetComponent<Button>().interactable);
 
@@ -149,7 +149,7 @@ public class UpgradeAndWinACarTests
         Assert.True(visuals.activeInHierarchy);
         Assert.Equal("AlwaysOnPosition", visuals.transform.parent.name);
 
-        InventoryItemManager inventory = MonoSingleton<InventoryItemManager>.Instance;
+        InventoryItemManager inventory = InventoryItemManager.Instance;
         foreach (string car in new[] { "car_red", "car_blue", "car_taxi" })
         {
             inventory.AddItem(inventory.GetInventoryItemWithClientID(car));

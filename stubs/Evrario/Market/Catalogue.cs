@@ -153,7 +153,7 @@ namespace Evrario.Market
 
         public InventoryItem GetEquippedItem(string category)
         {
-            InventoryItemManager inventory = MonoSingleton<InventoryItemManager>.Instance;
+            InventoryItemManager inventory = InventoryItemManager.Instance;
             string clientID = PlayerPrefs.GetString(EQUIPPED_KEY_PREFIX + category, null);
             return clientID == null ? inventory.GetStartingItem(category) : inventory.GetInventoryItemWithClientID(clientID);
         }
