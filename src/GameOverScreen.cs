@@ -206,7 +206,7 @@ public class GameOverScreen : UI.Screen
             }
             else
             {
-                PopupBase.ShowPopup<PopupNoConnection>("Prefabs/PopUps/PopUpNoConnection").Init(("PopupNoConnection.NoAdToShow"));
+                PopupBase.ShowPopup<PopupNoConnection>("Prefabs/PopUps/PopUpNoConnection").Init("PopupNoConnection.NoAdToShow");
             }
         }
         else
@@ -270,11 +270,9 @@ public class GameOverScreen : UI.Screen
 
         // This reseeds Unity's global random state from the tick count, which also affects every
         // other UnityEngine.Random user after this point.
-        UnityEngine.Random.InitState((int)System.Environment.TickCount);
+        UnityEngine.Random.InitState(System.Environment.TickCount);
 
-        CustomiseCell.CellData item = lockedItems.GetRandom();
-
-        return item;
+        return lockedItems.GetRandom();
     }
 
     /// <summary>
@@ -357,7 +355,7 @@ public class GameOverScreen : UI.Screen
             {
                 // m_doublePressed has already been set above, so the closing analytic reports
                 // double_pressed even when no ad was shown.
-                PopupBase.ShowPopup<PopupNoConnection>("Prefabs/PopUps/PopUpNoConnection").Init(("PopupNoConnection.NoAdToShow"));
+                PopupBase.ShowPopup<PopupNoConnection>("Prefabs/PopUps/PopUpNoConnection").Init("PopupNoConnection.NoAdToShow");
             }
         }
         else
@@ -391,8 +389,7 @@ public class GameOverScreen : UI.Screen
     void AwardCoins()
     {
         // This always pays the single amount. Doubling comes only from calling AwardCoins twice.
-        int coinsToAward = m_coinsToGive;
-        SkiddyCarProducts.AwardCoins(coinsToAward, COINS_GAME_OVER);
+        SkiddyCarProducts.AwardCoins(m_coinsToGive, COINS_GAME_OVER);
     }
 
     void TryShowInterstitial()
@@ -487,7 +484,7 @@ public class GameOverScreen : UI.Screen
         // up the menu arena and starts the next race at once.
         if (m_shownInterstitial || !ShoudlAutoStartRace())
         {
-            UI.Screen screen = SkiddyCarScreenManager.ReplaceAllScreens(SkiddyCarScreenManager.Screen.START_SCREEN);
+            SkiddyCarScreenManager.ReplaceAllScreens(SkiddyCarScreenManager.Screen.START_SCREEN);
             Arena.Instance.SetUpForMenu();
             SkiddyCarSubscriptionManager.Instance.TryGiveVIPFreeCoins();
         }

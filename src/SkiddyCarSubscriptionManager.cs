@@ -60,8 +60,7 @@ public class SkiddyCarSubscriptionManager : SubscriptionManager
         float levelMultiplier = LevelManager.Instance.GetCurrentLevel();
         float rewardMultiplier = DailyRewardMultiplier();
 
-        int returnAmount = Mathf.RoundToInt(levelMultiplier *= rewardMultiplier);
-        return returnAmount;
+        return Mathf.RoundToInt(levelMultiplier * rewardMultiplier);
     }
 
     private void OnClose(int closeValue)
