@@ -54,7 +54,7 @@ public class DoubleCoinsForXMinsButton : BaseBehaviour
 		{
 			if (AdsManager.Instance.CanShowUserRequestedAd(REWARD_FOR_DOUBLE_COINS))
 			{
-				AdsManager.Instance.ShowUserRequestedAd(WatchVideoForTrialCallback, REWARD_FOR_DOUBLE_COINS);
+				AdsManager.Instance.ShowUserRequestedAd(WatchVideoForDoubleCoinsCallback, REWARD_FOR_DOUBLE_COINS);
 
 				// This runs as soon as the ad is requested, before the video result is known.
 				if (m_pressedCallback != null)
@@ -72,7 +72,7 @@ public class DoubleCoinsForXMinsButton : BaseBehaviour
 		}
 	}
 
-	private void WatchVideoForTrialCallback(AdsManager.VideoResult result)
+	private void WatchVideoForDoubleCoinsCallback(AdsManager.VideoResult result)
 	{
 		if (result == AdsManager.VideoResult.Finished)
 		{

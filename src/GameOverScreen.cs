@@ -245,16 +245,16 @@ public class GameOverScreen : UI.Screen
 
         foreach (Product product in products)
         {
-            string[] cvars = product.GetInventoryItemCodes();
-            foreach (string cvar in cvars)
+            string[] itemCodes = product.GetInventoryItemCodes();
+            foreach (string itemCode in itemCodes)
             {
-                InventoryItem inventoryItem = InventoryItemManager.Instance.GetInventoryItem(cvar);
-                InventoryItemAccessor iii = InventoryItemThemeManager.Instance.GetItemInformation(inventoryItem.clientID);
+                InventoryItem inventoryItem = InventoryItemManager.Instance.GetInventoryItem(itemCode);
+                InventoryItemAccessor itemAccessor = InventoryItemThemeManager.Instance.GetItemInformation(inventoryItem.clientID);
                 // A car can belong to several products, and nothing removes repeats, so it may be
                 // added to lockedItems more than once and become more likely to be picked.
-                if (iii && iii.category == "car" && !SkiddyCarThemeUtils.Instance.IsItemUnlocked(iii))
+                if (itemAccessor && itemAccessor.category == "car" && !SkiddyCarThemeUtils.Instance.IsItemUnlocked(itemAccessor))
                 {
-                    lockedItems.Add(new CustomiseCell.CellData(product, iii));
+                    lockedItems.Add(new CustomiseCell.CellData(product, itemAccessor));
                 }
             }
         }
