@@ -5,7 +5,7 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>
-/// J1: the A/B test picker cell.
+/// The A/B test picker cell.
 /// </summary>
 public class ABTestCellTests
 {

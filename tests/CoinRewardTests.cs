@@ -6,7 +6,7 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// J7: double coins for X minutes; J10: VIP daily coins.
+/// Double coins for X minutes; VIP daily coins.
 /// </summary>
 public class CoinRewardTests
 {

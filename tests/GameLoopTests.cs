@@ -9,7 +9,7 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// J16: the game over screen; J17: the game loop; the quests the game over advances.
+/// The game over screen; the game loop; the quests the game over advances.
 /// </summary>
 public class GameLoopTests
 {

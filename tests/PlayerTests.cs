@@ -4,7 +4,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// J2: the tutorial split; J3: the new player created on the server with its group.
+/// The tutorial split; the new player created on the server with its group.
 /// </summary>
 public class PlayerTests
 {

@@ -4,7 +4,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// J11: track powerups; J12: AI drivers; J13: race order; J14: the player's arrow; J15: billboards.
+/// Track powerups; AI drivers; race order; the player's arrow; billboards.
 /// </summary>
 public class RaceTests
 {

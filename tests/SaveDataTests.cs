@@ -2,7 +2,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// J4: save data kept in buckets and read back after a restart.
+/// Save data kept in buckets and read back after a restart.
 /// </summary>
 public class SaveDataTests
 {

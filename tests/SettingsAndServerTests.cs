@@ -5,7 +5,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// J5: the game settings filled from the shipped file; J6: the level list from the game server.
+/// The game settings filled from the shipped file; the level list from the game server.
 /// </summary>
 public class SettingsAndServerTests
 {

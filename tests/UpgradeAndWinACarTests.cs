@@ -5,7 +5,7 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// J8: the upgrade buttons; J9: the win-a-car button.
+/// The upgrade buttons; the win-a-car button.
 /// </summary>
 public class UpgradeAndWinACarTests
 {
