@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using Core.Ads;
-using Core.Utils;
 using Evrario.Market;
 using EvrarioRequests;
 using SkiddyCarRequest;

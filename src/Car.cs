@@ -1,5 +1,4 @@
 using Core.Audio;
-using Core.Utils;
 using UnityEngine;
 
 /// <summary>

@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using Core.Ads;
-using Core.Utils;
 using Evrario.Market;
 using Quests;
 using UnityEngine;

@@ -1,4 +1,3 @@
-using Core.Utils;
 using Evrario.Market;
 using UnityEngine;
 using UnityEngine.UI;
